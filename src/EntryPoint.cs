@@ -99,6 +99,8 @@ namespace SeldaNix
         [STAThread]
         public static int Main(string[] args)
         {
+            WaitForDebuggerToAttach();
+
             // Exits before anything is logged; the static constructor has already run by this
             // point.
             if (!DotNetVersionChecker.CheckDotNetVersion())
@@ -560,13 +562,21 @@ namespace SeldaNix
             // storage it protects.
             asyncStorageMutex = new Mutex(false, "986CAE46-F47F-4C93-9375-EB7DB4C1D149");
 
-            return asyncStorageMutex.WaitOne(TimeSpan.FromSeconds(15));
+            if (asyncStorageMutex.WaitOne(TimeSpan.FromSeconds(15)))
+            {
+                return true;
+            }
+
+            // The wait timed out, so this process does not own the mutex and must not release it.
+            asyncStorageMutex.Dispose();
+            asyncStorageMutex = null;
+
+            return false;
         }
 
         private static void ReleaseAsyncStorageMutex()
         {
-            // Only valid after a successful WaitOne; if the wait timed out, ReleaseMutex throws
-            // here.
+            // Set only after a successful WaitOne, so the mutex released here is owned.
             asyncStorageMutex?.ReleaseMutex();
             asyncStorageMutex?.Dispose();
             asyncStorageMutex = null;
