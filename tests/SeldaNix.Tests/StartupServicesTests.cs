@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Xunit;
 
 namespace SeldaNix.Tests
@@ -60,6 +62,33 @@ namespace SeldaNix.Tests
             loggerManager.Dispose();
 
             Assert.Contains("[WARN] SeldaNix(1) - storage lock is busy", File.ReadAllText(Path.Combine(tempPath, "Logs", "SeldaNix.log")));
+        }
+
+        [Fact]
+        public void StorageMutexThatTimedOutIsNotReleased()
+        {
+            using (ManualResetEventSlim held = new ManualResetEventSlim(), done = new ManualResetEventSlim())
+            {
+                Thread owner = new Thread(() =>
+                {
+                    using (Mutex mutex = new Mutex(true, "986CAE46-F47F-4C93-9375-EB7DB4C1D149"))
+                    {
+                        held.Set();
+                        done.Wait();
+                        mutex.ReleaseMutex();
+                    }
+                });
+                owner.Start();
+                held.Wait();
+
+                bool obtained = (bool)typeof(EntryPoint).GetMethod("InitializeAsyncStorageMutex", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                Exception releaseError = Record.Exception(() => typeof(EntryPoint).GetMethod("ReleaseAsyncStorageMutex", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+                done.Set();
+                owner.Join();
+
+                Assert.False(obtained);
+                Assert.Null(releaseError);
+            }
         }
 
         [Fact]
