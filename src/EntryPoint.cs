@@ -285,7 +285,7 @@ namespace SeldaNix
 
                 // Skips recording when there are no candidates, or when exactly one candidate
                 // looks healthy. Two or more candidates are always recorded.
-                if (!hungProcesses.Any() || (hungProcesses.Count() == 1 && hungProcesses.Any(p => p.IsProcessResponding && p.IsMainWindowVisible && p.ThreadsCount > ThreadsCountThreshold)))
+                if (!hungProcesses.Any() || (hungProcesses.Count == 1 && hungProcesses.Any(p => p.IsProcessResponding && p.IsMainWindowVisible && p.ThreadsCount > ThreadsCountThreshold)))
                 {
                     // We are either not hang, or we think that other instance is not hung.
                     return;
@@ -351,7 +351,7 @@ namespace SeldaNix
                     .OrderBy(entry => entry.UtcTime)
                     .ToList();
 
-                int crashDumpsSize = crashEntries.Count();
+                int crashDumpsSize = crashEntries.Count;
 
                 if (crashDumpsSize > 0)
                 {
@@ -402,10 +402,9 @@ namespace SeldaNix
         {
             try
             {
-                ProcessModuleCollection Modules = Process.GetCurrentProcess().Modules;
-                foreach (ProcessModule mod in Modules)
+                ProcessModuleCollection modules = Process.GetCurrentProcess().Modules;
+                foreach (ProcessModule mod in modules)
                 {
-                    // The module name can appear in either case, so the comparison ignores case.
                     if (String.Compare(mod.ModuleName, "verifier.dll", StringComparison.OrdinalIgnoreCase) == 0) //Process module name might be in native format(lower-case) or non-native format(up), using invariant case comparison for that
                     {
                         Logger.Warn("Verifier.dll was found as a module to this application with FileName[" + mod.FileName + "] and Version[" + mod.FileVersionInfo.FileVersion + "]");
@@ -678,7 +677,7 @@ namespace SeldaNix
             {
                 // The logger may be broken at this point, so the failure is written to the trace
                 // output and the event log instead.
-                System.Diagnostics.Trace.WriteLine($"Failed while deinitializing the logger manager - {ex}");
+                Trace.WriteLine($"Failed while deinitializing the logger manager - {ex}");
                 EventLog.WriteEntry("Application", $"Failed while deinitializing the logger manager - {ex}", EventLogEntryType.Error);
             }
         }
@@ -742,7 +741,7 @@ namespace SeldaNix
         {
             if (Container.CommandLineManagerImpl is not null)
             {
-                Container.CommandLineManagerImpl?.Dispose();
+                Container.CommandLineManagerImpl.Dispose();
             }
         }
 
